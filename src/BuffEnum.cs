@@ -1,0 +1,6 @@
+public enum BuffEnum
+{
+    atk,
+    def,
+    fault
+}

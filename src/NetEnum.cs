@@ -1,0 +1,5 @@
+public enum NetEnum
+{
+    active,
+    back
+}

@@ -1,0 +1,6 @@
+public enum NetModeEnum
+{
+    none,
+    server,
+    client
+}

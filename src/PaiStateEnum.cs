@@ -1,0 +1,5 @@
+public enum PaiStateEnum
+{
+    normal,
+    pop
+}
