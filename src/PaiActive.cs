@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
-/// A number card on the table: moves toward target_pos while normal and flips between face and
+/// A number card on the table: moves toward target_pos while popped and flips between face and
 /// back.
 /// </summary>
 public class PaiActive : MonoBehaviour {
@@ -20,7 +20,7 @@ public class PaiActive : MonoBehaviour {
     }
 
     void Update () {
-		if(state==PaiStateEnum.normal)
+		if(state==PaiStateEnum.pop)
         {
             Move();
         }
@@ -54,7 +54,7 @@ public class PaiActive : MonoBehaviour {
 
     void Move()
     {
-        // Arrives when within 0.0001 units; the Lerp then keeps nudging at 10% per frame.
+        // Arrives when within 0.0001 units, and stops moving from the next frame.
         if (Vector2.Distance(transform.localPosition, target_pos) <= 0.0001f)
         {
             state = PaiStateEnum.normal;
