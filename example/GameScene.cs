@@ -100,7 +100,7 @@ public static class GameScene
         {
             cards.RoundChangeButton(words[0] == "draw");
         }
-        else if ((words[0] == "play" || words[0] == "drop") && words.Length > 1 && int.TryParse(words[1], out int n) && n >= 0 && n < 8)
+        else if ((words[0] == "play" || words[0] == "drop") && words.Length > 1 && int.TryParse(words[1], out int n))
         {
             Drag(n, words[0] == "play" ? 200 : -200);
         }
@@ -111,7 +111,8 @@ public static class GameScene
     /// </summary>
     static void Drag(int slot, float y)
     {
-        KingActive king = MonoSingleton<UIManager>.Instance.kingDown[slot].GetComponentsInChildren<KingActive>().FirstOrDefault();
+        Transform[] slots = MonoSingleton<UIManager>.Instance.kingDown;
+        KingActive king = slot >= 0 && slot < slots.Length ? slots[slot].GetComponentsInChildren<KingActive>().FirstOrDefault() : null;
         if (king == null)
         {
             return;

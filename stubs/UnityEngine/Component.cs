@@ -62,7 +62,7 @@ namespace UnityEngine
             this.routine = routine;
         }
 
-        internal bool Due => frame < Host.frameCount && Host.time + 1e-6 >= wakeAt && owner.gameObject.activeInHierarchy && !owner.destroyed;
+        internal bool Due => frame < Host.frameCount && Host.time + 1e-6 >= wakeAt;
 
         internal bool MoveNext()
         {

@@ -23,6 +23,7 @@ namespace UnityEngine
                 component.gameObject.components.Remove(component);
             }
             obj.destroyed = true;
+            Host.StopDeadCoroutines();
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
@@ -57,7 +58,7 @@ namespace UnityEngine
         {
             if (activeSelf == value) return;
             activeSelf = value;
-            if (!value) Host.coroutines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy);
+            if (!value) Host.StopDeadCoroutines();
             else if (activeInHierarchy) foreach (MonoBehaviour b in transform.GetComponentsInChildren<MonoBehaviour>()) b.Wake();
         }
 
