@@ -218,8 +218,9 @@ public class CardManager : MonoSingleton<CardManager>
             bool downLoses = (down > max) != (up > max) ? down > max : (down > max) == (down > up);
             PlayerEnum loser = downLoses ? PlayerEnum.player1 : PlayerEnum.player2;
             PlayerInfo info = downLoses ? gameData.player1 : gameData.player2;
-            info.HP -= gameData.GetHpDown(loser);
-            ui.ChangeHp(loser, info.HP, gameData.GetHpDown(loser));
+            int hpDown = gameData.GetHpDown(loser);
+            info.HP -= hpDown;
+            ui.ChangeHp(loser, info.HP, hpDown);
             if (info.HP <= 0)
             {
                 // Game over: no new round, and isDealing stays on so nothing more is played.
