@@ -30,7 +30,11 @@ public class MainCameraActive : MonoSingleton<MainCameraActive>
     {
         // Before Start has run the effect is not fetched yet, so an early call does nothing.
         if (glitchEffect == null) return;
-        // Starting this again while the first loop runs leaves two loops driving the same effect.
+        // Starting this again ends the running loop, so one loop drives the effect.
+        if (startcor != null)
+        {
+            StopCoroutine(startcor);
+        }
         startcor = StartCoroutine(startCor());
     }
 
@@ -183,6 +187,10 @@ public class MainCameraActive : MonoSingleton<MainCameraActive>
     Coroutine errorEffectCor;
     public void ErrorEffect()
     {
+        if (errorEffectCor != null)
+        {
+            StopCoroutine(errorEffectCor);
+        }
         errorEffectCor = StartCoroutine(ErrorEffectCor());
     }
 
@@ -223,7 +231,10 @@ public class MainCameraActive : MonoSingleton<MainCameraActive>
     IEnumerator StopFault()
     {
         yield return new WaitForSeconds(1);
-        glitchEffect.enabled = false;
+        if (!isLock)
+        {
+            glitchEffect.enabled = false;
+        }
         glitchEffect.scanLineJitter = 0;
     }
 

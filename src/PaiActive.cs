@@ -159,7 +159,8 @@ public class PaiActive : MonoBehaviour {
 
     public void Melt()
     {
-        m = GetComponent<Material>();
+        m = GetComponent<Image>().material;
+        StartCoroutine(MeltCor());
     }
 
 

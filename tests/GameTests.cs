@@ -41,6 +41,12 @@ public class GameTests
         Assert.Single(UI.paiUp[1].GetComponentsInChildren<Text>());
         Assert.Contains("UI/hpUp: HP 100 (-20)", GameScene.Screen());
         Assert.Contains("UI/maxScore: 21", GameScene.Screen());
+        // A number card melts through its image's material.
+        PaiActive card = UI.paiDown[0].GetComponentsInChildren<PaiActive>()[0];
+        Material melt = card.gameObject.AddComponent<Image>().material = new Material();
+        card.Melt();
+        Run(2.1f);
+        Assert.True(melt.GetFloat(107) > 0.99f);
     }
 
     [Fact]

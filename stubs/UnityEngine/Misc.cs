@@ -22,6 +22,7 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) => values[nameID] = value;
         public void SetInt(string name, int value) => values[name] = value;
         public float GetFloat(string name) => values.TryGetValue(name, out float value) ? value : 0;
+        public float GetFloat(int nameID) => values.TryGetValue(nameID, out float value) ? value : 0;
         public int GetInt(string name) => (int)GetFloat(name);
     }
 
