@@ -28,10 +28,10 @@ public class AI_01 : AI
         int ablePais = 0;
         int unablePais = 0;
         // Score room left, e.g. limit 21, score 15 gives 6; cards of 6 or less count as safe.
-        int overScroe = gameData.max_score_pai - gameData.score_up;
+        int overScore = gameData.max_score_pai - gameData.score_up;
         foreach (int i in gameData.surplusPais)
         {
-            if (i <= overScroe)
+            if (i <= overScore)
             {
                 ablePais++;
             }

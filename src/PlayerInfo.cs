@@ -29,7 +29,7 @@ public class PlayerInfo
     public List<BuffEnum> buffs;
     public List<WeaponEnum> weapons;
 
-    public PlayerInfo(PlayerEnum p,string name,string head_ss,int luck,int atk, int def,int Hp,List<int> heap, List<WeaponEnum> weaponEnums, List<BuffEnum> buffEnums)
+    public PlayerInfo(PlayerEnum p,string name,string head_name,int luck,int atk, int def,int Hp,List<int> heap, List<WeaponEnum> weaponEnums, List<BuffEnum> buffEnums)
     {
         playerType = p;
         this.luck = luck;
@@ -41,7 +41,7 @@ public class PlayerInfo
         luck_item = 0;
         atk_item = 0;
         def_item = 0;
-        head_name = head_ss;
+        this.head_name = head_name;
         this.name = name;
         // The list is kept, not copied, so changes also reach the caller's list.
         kings = heap;
